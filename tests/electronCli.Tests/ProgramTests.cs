@@ -74,9 +74,8 @@ namespace electronCli.Tests
         [Fact]
         public void GetHidPrintsTrackingIdForTheCallupsInquiry()
         {
+            string inquiryId = (string)Job("result.json", "callup", "0012345678").written["data"][0]["InquiryID"];
             string dir = Directory.CreateTempSubdirectory().FullName;
-            Run(dir, "callup", "0012345678");
-            string inquiryId = (string)JToken.Parse(File.ReadAllText(Path.Combine(dir, "result.json")))["data"][0]["InquiryID"];
             Assert.Matches("^[0-9a-f-]{36}$", Run(dir, "getHid", "0012345678", "102498", "1", inquiryId));
             Assert.StartsWith("error:", Run(dir, "getHid", "0012345678", "102498", "1", "7003"));
         }
